@@ -45,6 +45,15 @@ public class GUIManagerLX : MonoBehaviour {
 		}
 	}
 
+	void Update ()
+	{
+		// The in-game GUI shows the run's distance and powers.
+		if (showMainGUI) {
+			DisplayStat(guiTexts[0], (int)LevelGeneratorLX.Instance.distance, 5);
+			DisplayStat(guiTexts[1], LevelManagerLX.Instance.Powers(), 3);
+		}
+	}
+
 	// Singleton System
 	private static GUIManagerLX myInstance = null;
 	/// <summary>
@@ -150,7 +159,8 @@ public class GUIManagerLX : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Only swaps the button texture between menuTextures[2] (on) and [3] (off) and flips the flag.
+	/// Swaps the button texture between menuTextures[2] (on) and [3] (off) and mutes the music while
+	/// it is off.
 	/// </summary>
 	private void AudioTriggerer(Material audioButton) {
 		if (audioEnabled) { 
@@ -160,6 +170,7 @@ public class GUIManagerLX : MonoBehaviour {
 			audioButton.mainTexture = menuTextures[2];
 			audioEnabled = true;
 		}
+		music.mute = !audioEnabled;
 
 	}
 
@@ -246,6 +257,7 @@ public class GUIManagerLX : MonoBehaviour {
 		EnableDisable (mainGUIElements [2], false);
 		
 		EnableDisable(finishMenu, true);
+		showDefeat = true;
 
 		int finalDistance = (int)LevelGeneratorLX.Instance.distance;
 		int finalPowers = LevelManagerLX.Instance.Powers();
@@ -365,6 +377,8 @@ public class GUIManagerLX : MonoBehaviour {
 	public void ActivateMainGUI()
 	{
 		showMainGUI = true;
+		EnableDisable(mainGUIElements[0], true);
+		EnableDisable(mainGUIElements[2], true);
 	}
 
 	public void DeactivateMainGUI()

@@ -44,6 +44,11 @@ public class InputManagerLX : MonoBehaviour
                 GUIManagerLX.Instance.ButtonDown(button);
                 print(button.name);
             }
+            else
+            {
+                // Empty space lets go of the last button, so that this release can't press it again.
+                button = null;
+            }
         }
         else if (Input.GetMouseButtonUp(0) && button != null)
         {
@@ -132,14 +137,15 @@ public class InputManagerLX : MonoBehaviour
     {
 		foreach(Touch singleTouch in Input.touches)
 		{
-            // Only a touch's first frame is raycast. It records the hit button, or null for empty
-            // space.
+            // Only a touch's first frame is raycast. It records and presses the hit button, or
+            // records null for empty space.
             if (singleTouch.phase == TouchPhase.Began && singleTouch.phase != TouchPhase.Ended)
             {
                 ray = Camera.main.ScreenPointToRay(singleTouch.position);
                 if (Physics.Raycast(ray, out hit, Mathf.Infinity, mask))
                 {
                     button = hit.transform;
+                    GUIManagerLX.Instance.ButtonDown(button);
                 }
                 else
                 {
@@ -149,6 +155,10 @@ public class InputManagerLX : MonoBehaviour
             else if ((singleTouch.phase == TouchPhase.Canceled || singleTouch.phase == TouchPhase.Ended) && button == null)
             {
                 continue;
+            }
+            else if (singleTouch.phase == TouchPhase.Ended)
+            {
+                GUIManagerLX.Instance.ButtonUp(button);
             }
 		}
     }

@@ -24,6 +24,7 @@ public class MainMenu : MonoBehaviour {
 					// unnamed GUI objects click.
 					clickMusic.clip=clickMusicList[nub()];
 					clickMusic.Play();
+					ButtonDown(hit.transform);
 					if(hit.transform.name=="play"){
 						// Set the target scene before switching to the Loading scene.
 						Globe.loadName="Sakurascene";
@@ -55,7 +56,7 @@ public class MainMenu : MonoBehaviour {
 			ray=Camera.main.ScreenPointToRay(Input.mousePosition);
 			if(Physics.Raycast(ray,out hit,1000)){
 				if(hit.transform.tag=="GUI"){
-
+					ButtonUp(hit.transform);
 				}
 			}
 		}
