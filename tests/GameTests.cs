@@ -86,7 +86,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void PauseAndResumeSlideTheMenu_NoPauseAfterACrash()
+	public void PauseAndResumeSlideTheMenu_NeitherAfterACrash()
 	{
 		Tap("PlayTriggerer", "PauseShowButton");
 		Assert.Equal(-1.2f, Y("PauseMenu"), 3);
