@@ -22,7 +22,7 @@ public class MainMenu : MonoBehaviour {
 				if(hit.transform.tag=="GUI"){
 					// The sound plays for any GUI-tagged hit, before the name checks, so even
 					// unnamed GUI objects click.
-					clickMusic.clip=clickMusicList[nub()];
+					clickMusic.clip=clickMusicList[RandomClickIndex()];
 					clickMusic.Play();
 					ButtonDown(hit.transform);
 					if(hit.transform.name=="play"){
@@ -64,11 +64,10 @@ public class MainMenu : MonoBehaviour {
 
 
 
-	int nub(){
+	int RandomClickIndex(){
 		// The integer Range excludes the upper bound, giving 0 to Length-1; an empty list throws
 		// on indexing.
-		int i=Random.Range (0,clickMusicList.Length);
-		return i;
+		return Random.Range (0,clickMusicList.Length);
 	}
 
 	void ButtonDown(Transform button){
